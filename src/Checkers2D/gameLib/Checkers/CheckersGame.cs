@@ -1,6 +1,7 @@
 using Checkers2D.gameLib.Helpers;
 using System.Drawing;
 using System.Windows.Forms;
+using Ally = Checkers2D.gameLib.Checkers.Checker;
 
 namespace Checkers2D.gameLib.Checkers
 {
