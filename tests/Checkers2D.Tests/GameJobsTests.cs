@@ -256,5 +256,19 @@ namespace Checkers2D.Tests
             form.Press(Keys.Enter);
             Assert.True(form.IsDisposed);
         }
+
+        [Fact]
+        public void ArrowsDuringAGame_MoveTheChoiceToTheNearestMovablePieceThatWay()
+        {
+            var form = new TestForm();
+            form.Press(Keys.Enter);
+            CheckersBoard cb = form.Checkers.getCheckersBoard();
+            form.ClickCell(4, 5);
+            form.Press(Keys.Left);
+            Assert.Same(cb.getChecker(2, 5), form.Checkers.getChoosenChecker());
+            form.Press(Keys.Left);
+            form.Press(Keys.Left);
+            Assert.Same(cb.getChecker(0, 5), form.Checkers.getChoosenChecker());
+        }
     }
 }

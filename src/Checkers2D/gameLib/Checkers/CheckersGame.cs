@@ -1,3 +1,4 @@
+using Checkers2D.gameLib.Common;
 using Checkers2D.gameLib.Helpers;
 using System.Drawing;
 using System.Windows.Forms;
@@ -75,7 +76,8 @@ namespace Checkers2D.gameLib.Checkers
                 return false;
             }
 
-            return false;
+            choosenChecker = KeyboardProcess.keyLeftPushed(getCheckersBoard(), choosenChecker);
+            return true;
         }
 
         /// <summary>
@@ -88,7 +90,8 @@ namespace Checkers2D.gameLib.Checkers
                 return false;
             }
 
-            return false;
+            choosenChecker = KeyboardProcess.keyRightPushed(getCheckersBoard(), choosenChecker);
+            return true;
         }
 
         /// <summary>
@@ -101,7 +104,8 @@ namespace Checkers2D.gameLib.Checkers
                 return false;
             }
 
-            return false;
+            choosenChecker = KeyboardProcess.keyUpPushed(getCheckersBoard(), choosenChecker);
+            return true;
         }
 
         /// <summary>
@@ -114,7 +118,8 @@ namespace Checkers2D.gameLib.Checkers
                 return false;
             }
 
-            return false;
+            choosenChecker = KeyboardProcess.keyDownPushed(getCheckersBoard(), choosenChecker);
+            return true;
         }
 
         /// <summary>

@@ -52,8 +52,8 @@ namespace Checkers2D.gameLib.Common
         /// </summary>
         private static Checker getNearestChecker(Checker checker, Checker[] checkers)
         {
-            // An empty array makes this line throw, so callers must pass at least one candidate.
-            Checker ret = checkers[0];
+            // With no candidate the given piece itself is returned.
+            Checker ret = checker;
             int radMinSq = 128;
             for (int i = 0; i < checkers.Length; i++)
             {
@@ -173,8 +173,7 @@ namespace Checkers2D.gameLib.Common
         }
 
         /// <summary>
-        /// With no movable piece to the left, the empty candidate list makes getNearestChecker
-        /// throw.
+        /// With no movable piece to the left, the given piece is returned.
         /// </summary>
         public static Checker keyLeftPushed(CheckersBoard cb, Checker checker)
         {
