@@ -85,8 +85,9 @@ namespace Checkers2D
                     game.keyEnterPushed();
                     this.Invalidate();
                     break;
-                // Both the right Alt key and Backspace leave for the main menu.
-                case Keys.RMenu:
+                // Both the Alt key (Windows Forms cannot tell the right one from the left here) and
+                // Backspace leave for the main menu.
+                case Keys.Menu:
                     game.mainMenu();
                     this.Invalidate();
                     break;

@@ -238,8 +238,8 @@ namespace Checkers2D.Tests
 
         [Theory]
         [InlineData(Keys.Back)]
-        [InlineData(Keys.RMenu)]
-        public void BackspaceAndRightAlt_ReturnToTheMainMenu(Keys key)
+        [InlineData(Keys.Menu | Keys.Alt)]
+        public void BackspaceAndAlt_ReturnToTheMainMenu(Keys key)
         {
             var form = new TestForm();
             form.Press(Keys.Enter);
