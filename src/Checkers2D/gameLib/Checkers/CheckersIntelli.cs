@@ -34,13 +34,13 @@ namespace Checkers2D.gameLib.Checkers
 		/// Queen table is symmetric top to bottom, so a queen is scored the same for either side.
 		/// </summary>
 		private static byte[] VALUES_QUEEN = { 0,15,0,15,0,15,0,15,
-											   0,45,0,40,0,42,0,50,
+											   45,0,40,0,42,0,50,0,
+											   0,80,0,75,0,75,0,75,
+											   67,0,65,0,67,0,70,0,
+											   0,100,0,100,0,100,0,100,
 											   80,0,75,0,75,0,75,0,
-											   0,67,0,65,0,67,0,70,
-											   100,0,100,0,100,0,100,0,
-											   80,0,75,0,75,0,75,0,
 											   0,45,0,40,0,42,0,50,
-											   0,15,0,15,0,15,0,15 };
+											   15,0,15,0,15,0,15,0 };
 
 		public const byte CELLS_DIMENSION = 8;
 

@@ -234,6 +234,9 @@ namespace Checkers2D.gameLib.Helpers {
             System.Collections.ArrayList alPasses = new System.Collections.ArrayList();
             if (!isComplicatedPassable(cb,checker.typeAlly,xPrev, yPrev, xTo, yTo))
                 return alPasses;
+            // A piece already taken earlier in this chain cannot be jumped again.
+            if (defeatedCheckers!=null && defeatedCheckers.Contains(cb.checkers[(yPrev+yTo)/2][(xPrev+xTo)/2]))
+                return alPasses;
 
             // Every jump starts as type 2 (intermediate) and is only turned into a final type once
             // no continuation is found.
@@ -246,10 +249,10 @@ namespace Checkers2D.gameLib.Helpers {
             if (cpsPrev==null) {
                 cpsPrev=new System.Collections.ArrayList();
             }
-            // cp keeps a copy of the jumps before it, while the shared cpsPrev list also gets this
-            // jump appended. As a result, sibling branches see each other's jumps in that shared
-            // list.
+            // cp keeps a copy of the jumps before it. Its continuations get a new list of those
+            // jumps and this one, so sibling branches never see each other's jumps.
             cp.cpsPrev.AddRange(cpsPrev);
+            cpsPrev = new System.Collections.ArrayList(cp.cpsPrev);
             cpsPrev.Add(cp);
 
             if (defeatedCheckers!=null) {
@@ -344,15 +347,15 @@ namespace Checkers2D.gameLib.Helpers {
             return pass;
         }
         /// <summary>
-        /// Types 1 and 2 are captures reached by a forward first jump. Type 3 alone does not count
-        /// as a capture that forces play.
+        /// Type 1 is a capture reached by a forward first jump, and every forward chain ends in
+        /// one. Type 2 jumps occur in backward chains too, and type 3 does not count as a capture
+        /// that forces play.
         /// </summary>
         public static bool isForwardHitExist(CheckerPass[] checkersPasses) {
             if (checkersPasses==null)
                 return false;
             for (int i=0;i<checkersPasses.Length;i++)
-                if (1==checkersPasses[i].type 
-                     || 2==checkersPasses[i].type) {
+                if (1==checkersPasses[i].type) {
                     return true;
                 }
             return false;
@@ -459,6 +462,8 @@ namespace Checkers2D.gameLib.Helpers {
             int quality=0;
             for (int j=0;j<pUp.Length;j++) {
                 if (cellEnemy(cb, cp.checker.typeAlly, pUp[j].X, pUp[j].Y)) {
+                    // Each enemy must find its own cover.
+                    quality=0;
                     // The line continues from the enemy through the landing square to the cell
                     // behind it. The neighbours of that cell are then checked for allies.
                     Point[] pDw = gen3EnemyPoint(cp.xTo, cp.yTo, cp.xTo+(cp.xTo-pUp[j].X), cp.yTo+(cp.yTo-pUp[j].Y));
@@ -494,20 +499,23 @@ namespace Checkers2D.gameLib.Helpers {
             int quality=0;
             for (int j=0;j<pUp.Length;j++) {
                 if (cellEnemy(cb, cp.checker.typeAlly, pUp[j].X, pUp[j].Y)) {
-                    // The moving checker is swapped to the other side for the capture search and
-                    // swapped back right after. The two flips must stay paired, or the checker is
-                    // left on the wrong side.
-                    cp.checker.typeAlly = cp.checker.getEnemy();
+                    // On the board after the move, the moving checker is swapped to the other side
+                    // for the capture search from its landing square and swapped back right after.
+                    // The two flips must stay paired, or the checker is left on the wrong side.
+                    CheckersBoard chb=cp.getCheckersBoardAfterPass();
+                    Checker landed=chb.checkers[cp.yTo][cp.xTo];
+                    landed.typeAlly = landed.getEnemy();
                     
-                    System.Collections.ArrayList alPasses=getComplicatedPasses(cb,cp.checker);
+                    System.Collections.ArrayList alPasses=getComplicatedPasses(chb,landed);
 
-                    cp.checker.typeAlly = cp.checker.getEnemy();
+                    landed.typeAlly = landed.getEnemy();
                     int i=getMaxDefeatedCharecters((CheckerPass[])alPasses.ToArray(typeof(CheckerPass)));
                     
                     if (0<i) {
                         quality=-i*10;
                     }
                     else {
+                        quality=0;
                         Point[] pDw = gen3EnemyPoint(cp.xTo, cp.yTo, cp.xTo+(cp.xTo-pUp[j].X), cp.yTo+(cp.yTo-pUp[j].Y));
                         for (int i1=0;i1<pUp.Length;i1++) {
                             if (cellEnemy(cb, cp.checker.getEnemy(), pDw[i1].X, pDw[i1].Y)) {
@@ -540,9 +548,11 @@ namespace Checkers2D.gameLib.Helpers {
                     int xTo=cp.xTo+dx;
                     int yTo=cp.yTo+dy;
                     Point[] pDw = gen3EnemyPoint(cp.xTo, cp.yTo, xTo, yTo);
+                    quality=0;
                     for (int i1=0;i1<pUp.Length;i1++) {
                         if (cellEnemy(cb, cp.checker.getEnemy(), pDw[i1].X, pDw[i1].Y)) {
-                            if (cellFree(cb, pDw[i1].X+(pDw[i1].X-xTo), pDw[i1].Y+(pDw[i1].Y-yTo))) {
+                            // cellFree is true for a taken or off-board cell.
+                            if (!cellFree(cb, pDw[i1].X+(pDw[i1].X-xTo), pDw[i1].Y+(pDw[i1].Y-yTo))) {
                                 quality=-10;
                                 break;
                             }
