@@ -46,7 +46,6 @@ namespace Checkers2D
                     ((IDisposable)g).Dispose();
             }
             e.Graphics.DrawImage(backBuffer, 0, 0);
-            e.Graphics.Dispose();
         }
 
         private void Form1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)

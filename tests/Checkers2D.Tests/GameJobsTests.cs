@@ -68,6 +68,17 @@ namespace Checkers2D.Tests
         }
 
         [Fact]
+        public void Board_StaysSquareInAWideOrTallArea_AndDrawsNoPiecesWithoutAGame()
+        {
+            CheckersBoardHelper.init(new Rectangle(0, 0, 412, 212));
+            Assert.Equal(new Point(7, 0), CheckersBoardHelper.getCellsPosition(112 + 7 * 25 + 1, 13));
+            CheckersBoardHelper.init(new Rectangle(0, 0, 212, 412));
+            Assert.Equal(new Point(0, 7), CheckersBoardHelper.getCellsPosition(13, 37 + 7 * 25 + 1));
+
+            CheckersGameHelper.draw(Graphics.FromImage(new Bitmap(10, 10)), null);
+        }
+
+        [Fact]
         public void MainMenu_ArrowsSkipInactiveItemsAndStopAtTheEnds()
         {
             var form = new TestForm();

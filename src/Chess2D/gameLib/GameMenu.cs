@@ -201,7 +201,7 @@ namespace Chess2D.gameLib {
             // The highlight is drawn from selectedItem, so selectedItem must always point at an
             // active item. It starts at 0, which is active.
             Rectangle rs=getItemRect(selectedItem);
-            g.DrawRectangle(new Pen(Color.LightSteelBlue,1),rs);
+            using (Pen pen=new Pen(Color.LightSteelBlue,1)) g.DrawRectangle(pen,rs);
 
         }
         public static void drawItem(Graphics g,Int32 x,Int32 y,String text) {
@@ -210,6 +210,8 @@ namespace Chess2D.gameLib {
             Rectangle rText=new Rectangle(x,y,size*17,20);
             SolidBrush br=new SolidBrush(Color.LightPink);
             g.DrawString(text,fText,br,rText);
+            fText.Dispose();
+            br.Dispose();
         }
 
     }

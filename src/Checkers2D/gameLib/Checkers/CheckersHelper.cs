@@ -27,6 +27,7 @@ namespace Checkers2D.gameLib.Checkers
             // The top-left pixel of the sprite sheet is used as the transparent colour for drawing
             // pieces.
             attr.SetColorKey(bmpImage.GetPixel(0,0), bmpImage.GetPixel(0,0));
+            bmpImage.Dispose();
 
             int width = destRectBoard.Width / CELLS_DIMENSION;
             int height = destRectBoard.Height / CELLS_DIMENSION;

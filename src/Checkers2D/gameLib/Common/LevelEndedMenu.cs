@@ -93,7 +93,7 @@ namespace Checkers2D.gameLib.Common
                 return;
             Rectangle rect = getSelectedItemRect(gameStatus);
             GameMenu.drawItem(g, rect.X, rect.Y, text);
-            g.DrawRectangle(new Pen(Color.LightSteelBlue, 1), rect);
+            using (Pen pen = new Pen(Color.LightSteelBlue, 1)) g.DrawRectangle(pen, rect);
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Checkers2D.gameLib.Helpers
             // CELLS_DIMENSION, so vertical placement only uses an eighth of it.
             destRectBoard = new Rectangle(destRectBoard.X + (destRectBoard.Width - size) / 2,
                 destRectBoard.Y + (destRectBoard.Height - size) / CELLS_DIMENSION,
-                size - (destRectBoard.Width - size) / 2, size - (destRectBoard.Height - size) / CELLS_DIMENSION);
+                size, size);
 
             // Integer division can leave up to 7 pixels unused at the right and bottom edges, e.g.
             // width 250 gives cells of 31 and covers 248.
@@ -129,6 +129,8 @@ namespace Checkers2D.gameLib.Helpers
                 // Columns are lettered right to left, so column 0 shows H.
                 g.DrawString("HGFEDCBA".Substring(col, 1), font, brush, rect);
             }
+            font.Dispose();
+            brush.Dispose();
         }
 
         private static void drawLeft(Graphics g)
@@ -145,6 +147,8 @@ namespace Checkers2D.gameLib.Helpers
                 // Rows are numbered top to bottom, so row 0 shows 1.
                 g.DrawString("12345678".Substring(row, 1), font, brush, rect);
             }
+            font.Dispose();
+            brush.Dispose();
         }
     }
 }

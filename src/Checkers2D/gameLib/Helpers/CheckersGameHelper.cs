@@ -14,7 +14,7 @@ namespace Checkers2D.gameLib.Helpers
         public static void draw(Graphics g, CheckersGame checkersGame)
         {
             drawCheckers(g, checkersGame);
-            if(checkersGame.bIsPlayerOnePass || checkersGame.bIsPlayerTwo)
+            if(checkersGame != null && (checkersGame.bIsPlayerOnePass || checkersGame.bIsPlayerTwo))
             {
                 drawCheckersGridsThatCanPass(g, checkersGame);
                 drawChoosenCheckerPasses(g, checkersGame);

@@ -81,12 +81,12 @@ namespace Chess.gameLib.helpers
             Rectangle rect = new Rectangle(x, y, width, height);
             // Draws only the outline at the tile's size with a 2-pixel pen, leaving the cell
             // contents visible.
-            g.DrawRectangle(new Pen(color, 2), rect);
+            using (Pen pen = new Pen(color, 2)) g.DrawRectangle(pen, rect);
         }
 
         public static void drawGrid(Graphics g, Rectangle destRect, Color color)
         {
-            g.DrawRectangle(new Pen(color, 1), destRect);
+            using (Pen pen = new Pen(color, 1)) g.DrawRectangle(pen, destRect);
         }
     }
 }
