@@ -499,9 +499,9 @@ namespace Checkers2D.gameLib.Helpers {
             int quality=0;
             for (int j=0;j<pUp.Length;j++) {
                 if (cellEnemy(cb, cp.checker.typeAlly, pUp[j].X, pUp[j].Y)) {
-                    // On the board after the move, the moving checker is swapped to the other side
-                    // for the capture search from its landing square and swapped back right after.
-                    // The two flips must stay paired, or the checker is left on the wrong side.
+                    // On a copy of the board after the move, the moving checker is swapped to the
+                    // other side for the capture search from its landing square and swapped back
+                    // right after; the checker on the real board is not touched.
                     CheckersBoard chb=cp.getCheckersBoardAfterPass();
                     Checker landed=chb.checkers[cp.yTo][cp.xTo];
                     landed.typeAlly = landed.getEnemy();
