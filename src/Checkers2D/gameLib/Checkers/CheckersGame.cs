@@ -199,18 +199,18 @@ namespace Checkers2D.gameLib.Checkers
         private void correctStatus(byte currPlayer)
         {
             // The turn flag has already been flipped by the caller, so getCurrAlly here names the
-            // side about to move, not the side that just moved. The count is taken for that side.
-            var countPlayerPieces = CheckersLogic.gameStatus(
+            // side about to move, not the side that just moved. The status is taken for that side.
+            var sideStatus = CheckersLogic.gameStatus(
                 getCheckersBoard(), getCurrAlly());
 
             // A result of 4 ends the game in favour of the code passed in by the caller. A result
             // of 2 ends it as a draw. Any other value leaves the status unchanged.
-            if(4 == countPlayerPieces)
+            if(4 == sideStatus)
             {
                 gameStatus = currPlayer;
             }
             else
-            if (2 == countPlayerPieces)
+            if (2 == sideStatus)
             {
                 gameStatus = NOBODY_WIN;
             }

@@ -38,29 +38,29 @@ namespace Checkers2D.gameLib.Common
         /// </summary>
         private string getStatusString(byte gameStatus)
         {
-            string npString = "";
+            string statusString = "";
             switch (gameStatus)
             {
                 case 2:
-                    npString = NOBODY_WIN;
+                    statusString = NOBODY_WIN;
                     break;
                 case 3:
-                    npString = PLAYER1_WIN_COMP;
+                    statusString = PLAYER1_WIN_COMP;
                     break;
                 case 4:
-                    npString = PLAYER1_WIN_P2;
+                    statusString = PLAYER1_WIN_P2;
                     break;
                 case 5:
-                    npString = PLAYER2_WIN;
+                    statusString = PLAYER2_WIN;
                     break;
                 case 6:
-                    npString = COMPUTER_WIN;
+                    statusString = COMPUTER_WIN;
                     break;
                 case 7:
-                    npString = GAME_DEMO_ENDED;
+                    statusString = GAME_DEMO_ENDED;
                     break;
             }
-            return npString;
+            return statusString;
         }
 
         public void mouseDown(int x, int y, byte gameStatus)

@@ -32,7 +32,7 @@ namespace Checkers2D.gameLib.Common
                 x--;
         }
 
-        public void rigth()
+        public void right()
         {
             if (x < CELL_DIMENSION - 1)
                 x++;

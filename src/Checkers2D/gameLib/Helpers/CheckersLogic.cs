@@ -28,11 +28,11 @@ namespace Checkers2D.gameLib.Helpers {
         /// </summary>
         public static Checker[] getCheckersThatCanPass(CheckersBoard cb, byte checkersAlly){
             CheckerPass[] cps = getCheckersPasses(cb,checkersAlly);
-            System.Collections.ArrayList alCehckers = new System.Collections.ArrayList(cps.Length);
+            System.Collections.ArrayList alCheckers = new System.Collections.ArrayList(cps.Length);
             for (int i=0;i<cps.Length;i++){
-                alCehckers.Add(cps[i].checker);
+                alCheckers.Add(cps[i].checker);
             }
-            return (Checker[])alCehckers.ToArray(typeof(Checker));
+            return (Checker[])alCheckers.ToArray(typeof(Checker));
         }
 
         /// <summary>
@@ -298,12 +298,11 @@ namespace Checkers2D.gameLib.Helpers {
             return alPasses;
         }
         /// <summary>
-        /// cellFree returns true for an off-board or occupied cell. A step is therefore added only
-        /// when the target is on the board and empty.
+        /// A step is added only when the target is on the board and empty.
         /// </summary>
         public static System.Collections.ArrayList getSimplePass(CheckersBoard cb, Checker checker, int x, int y) {
             System.Collections.ArrayList alPasses = new System.Collections.ArrayList();
-            if (cellFree(cb, x, y))
+            if (cellBlocked(cb, x, y))
                 return alPasses;
             alPasses.Add(new CheckerPass(cb, checker, checker.x , checker.y, x, y,0));
             return alPasses;
@@ -380,10 +379,10 @@ namespace Checkers2D.gameLib.Helpers {
         /// on-board cells.
         /// </summary>
         public static byte[] getCheckerPasses(CheckerPass[] checkerPasses) {
-            byte[] mistakes=new byte[checkerPasses.Length];
+            byte[] cells=new byte[checkerPasses.Length];
             for (int i=0;i<checkerPasses.Length;i++)
-                mistakes[i]=(byte)(checkerPasses[i].yTo*CELLS_DIMENSION+checkerPasses[i].xTo);
-            return mistakes;
+                cells[i]=(byte)(checkerPasses[i].yTo*CELLS_DIMENSION+checkerPasses[i].xTo);
+            return cells;
         }
         /// <summary>
         /// Flattens each pass's chain of previous jumps. The passes themselves are not included.
@@ -400,7 +399,7 @@ namespace Checkers2D.gameLib.Helpers {
         /// piece of the other side.
         /// </summary>
         private static bool isComplicatedPassable(CheckersBoard cb, byte typeAlly, int xFrom, int yFrom, int xTo, int yTo) {
-            if (cellFree(cb, xTo, yTo))
+            if (cellBlocked(cb, xTo, yTo))
                 return false;
             // The halving assumes a two-cell jump. For example, from 2 to 4 the half step is 1.
             int dx=(xTo - xFrom) / 2;
@@ -418,7 +417,7 @@ namespace Checkers2D.gameLib.Helpers {
         /// <summary>
         /// Off-board counts the same as occupied, so callers treat out-of-range cells as blocked.
         /// </summary>
-        private static bool cellFree(CheckersBoard cb, int x, int y) {
+        private static bool cellBlocked(CheckersBoard cb, int x, int y) {
             if (x < 0 || x >= CELLS_DIMENSION || y < 0 || y >= CELLS_DIMENSION)
                 return true;
             if (cb.checkers[y][x] != null)
@@ -481,7 +480,7 @@ namespace Checkers2D.gameLib.Helpers {
             }
             return quality;
         }
-        private static int getMaxDefeatedCharecters(CheckerPass[] cps) {
+        private static int getMaxDefeatedCheckers(CheckerPass[] cps) {
             int i=0;
             for (int j=0;j<cps.Length;j++) {
                 if (cps[j].defeatedCheckers.Count>i) {
@@ -509,7 +508,7 @@ namespace Checkers2D.gameLib.Helpers {
                     System.Collections.ArrayList alPasses=getComplicatedPasses(chb,landed);
 
                     landed.typeAlly = landed.getEnemy();
-                    int i=getMaxDefeatedCharecters((CheckerPass[])alPasses.ToArray(typeof(CheckerPass)));
+                    int i=getMaxDefeatedCheckers((CheckerPass[])alPasses.ToArray(typeof(CheckerPass)));
                     
                     if (0<i) {
                         quality=-i*10;
@@ -551,8 +550,7 @@ namespace Checkers2D.gameLib.Helpers {
                     quality=0;
                     for (int i1=0;i1<pUp.Length;i1++) {
                         if (cellEnemy(cb, cp.checker.getEnemy(), pDw[i1].X, pDw[i1].Y)) {
-                            // cellFree is true for a taken or off-board cell.
-                            if (!cellFree(cb, pDw[i1].X+(pDw[i1].X-xTo), pDw[i1].Y+(pDw[i1].Y-yTo))) {
+                            if (!cellBlocked(cb, pDw[i1].X+(pDw[i1].X-xTo), pDw[i1].Y+(pDw[i1].Y-yTo))) {
                                 quality=-10;
                                 break;
                             }
@@ -584,7 +582,7 @@ namespace Checkers2D.gameLib.Helpers {
                     // Reads the enemy from the post-move board, so the moving checker appears at
                     // its landing square in that search.
                     System.Collections.ArrayList alPasses=getComplicatedPasses(chb,chb.checkers[pUp[j].Y][pUp[j].X]);
-                    int i=getMaxDefeatedCharecters((CheckerPass[])alPasses.ToArray(typeof(CheckerPass)));
+                    int i=getMaxDefeatedCheckers((CheckerPass[])alPasses.ToArray(typeof(CheckerPass)));
 
                     int quality1=-i*10;
                     if (quality1<quality) 
