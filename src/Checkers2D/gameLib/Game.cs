@@ -103,7 +103,7 @@ namespace Checkers2D.gameLib
 		public void endGame(byte gamesStatus)
 		{
 			if((CHECKERS_GAME == currState || TWO_PLAYERS == currState))
-				if(1 != gamesStatus)
+				if(CheckersGame.GAME != gamesStatus)
 					gameEndedMenu();
 
 			if(7 == gamesStatus)

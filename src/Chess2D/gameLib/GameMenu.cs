@@ -129,10 +129,10 @@ namespace Chess2D.gameLib {
         public void selectItem() {
             switch (selectedItem) {
                 case START_NEW_GAME:
-                    game.startGame(2);
+                    game.startGame(Checkers2D.gameLib.Game.CHECKERS_GAME);
                     break;
                 case TWO_PLAYERS:
-                    game.startGame(3);
+                    game.startGame(Checkers2D.gameLib.Game.TWO_PLAYERS);
                     break;
                 case EXIT:
                     game.close();

@@ -13,7 +13,7 @@ namespace Checkers2D.gameLib.Checkers
 
         public const byte TOP = 1;
         public const byte BOTTOM = 2;
-        public Checker[][] checkers = new Checker[8][];
+        public Checker[][] checkers = new Checker[DIMENSION][];
 
         /// <summary>
         /// Copy constructor: duplicates every piece so changes to the copy never touch the source
@@ -137,7 +137,7 @@ namespace Checkers2D.gameLib.Checkers
         {
             // Black fills rows 0-2 and white rows 5-7; the column start (row+1)%2 puts pieces only
             // on cells where row plus column is odd.
-            int row0 = Checker.BLACK == allyType ? 0 : 8 - 3;
+            int row0 = Checker.BLACK == allyType ? 0 : DIMENSION - 3;
             for (int row = row0; row < row0 + 3; row++)
                 for (int col = (row + 1) % 2; col < DIMENSION; col += 2)
                     checkers[row][col] = new Checker(allyType, (byte)col, (byte)row);
@@ -145,7 +145,7 @@ namespace Checkers2D.gameLib.Checkers
 
         private void loadInitialTest(byte allyType, byte where)
         {
-            int row0 = Checker.BLACK == allyType ? 0 : 8 - 3;
+            int row0 = Checker.BLACK == allyType ? 0 : DIMENSION - 3;
             for (int row = row0+1; row < row0 + 3; row++)
             {
                 int col = (row + 1) % 2;

@@ -203,14 +203,14 @@ namespace Checkers2D.gameLib.Checkers
             var sideStatus = CheckersLogic.gameStatus(
                 getCheckersBoard(), getCurrAlly());
 
-            // A result of 4 ends the game in favour of the code passed in by the caller. A result
-            // of 2 ends it as a draw. Any other value leaves the status unchanged.
-            if(4 == sideStatus)
+            // MATE ends the game in favour of the code passed in by the caller. NOTHING ends it as
+            // a draw. Any other value leaves the status unchanged.
+            if(CheckersLogic.MATE == sideStatus)
             {
                 gameStatus = currPlayer;
             }
             else
-            if (2 == sideStatus)
+            if (CheckersLogic.NOTHING == sideStatus)
             {
                 gameStatus = NOBODY_WIN;
             }

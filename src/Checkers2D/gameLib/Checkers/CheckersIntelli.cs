@@ -67,7 +67,7 @@ namespace Checkers2D.gameLib.Checkers
 
 			if(checker.bIsQueen)
 				return getCheckerSituatedValuation(x, y, VALUES_QUEEN);
-			else return getCheckerSituatedValuation(x, y, (1 == checker.typeAlly ? VALUES_WHITE : VALUES_BLACK));
+			else return getCheckerSituatedValuation(x, y, (Checker.WHITE == checker.typeAlly ? VALUES_WHITE : VALUES_BLACK));
 		}
 
 		private static int getCheckerSituatedValuation(int x, int y, byte[] VALUES)

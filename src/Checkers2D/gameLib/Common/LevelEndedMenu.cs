@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Chess.gameLib;
 using Chess2D.gameLib;
+using Checkers2D.gameLib.Checkers;
 
 namespace Checkers2D.gameLib.Common
 {
@@ -41,19 +42,19 @@ namespace Checkers2D.gameLib.Common
             string statusString = "";
             switch (gameStatus)
             {
-                case 2:
+                case CheckersGame.NOBODY_WIN:
                     statusString = NOBODY_WIN;
                     break;
-                case 3:
+                case CheckersGame.PLAYER1_WIN_COMP:
                     statusString = PLAYER1_WIN_COMP;
                     break;
-                case 4:
+                case CheckersGame.PLAYER1_WIN_P2:
                     statusString = PLAYER1_WIN_P2;
                     break;
-                case 5:
+                case CheckersGame.PLAYER2_WIN:
                     statusString = PLAYER2_WIN;
                     break;
-                case 6:
+                case CheckersGame.COMPUTER_WIN:
                     statusString = COMPUTER_WIN;
                     break;
                 case 7:

@@ -95,17 +95,17 @@ namespace Checkers2D.gameLib.Helpers {
             System.Collections.ArrayList al=new System.Collections.ArrayList();
             if (bIsForwardHitExist) {
                 for (int i=0;i<cp.Length;i++)
-                    if (1 == cp[i].type 
-                       || 3 == cp[i].type
-                       || 2 == cp[i].type
+                    if (CheckerPass.TYPE_ENDED == cp[i].type 
+                       || CheckerPass.TYPE_ENDED_BACK == cp[i].type
+                       || CheckerPass.TYPE_THROUGTH == cp[i].type
                        ) {
                         al.Add(cp[i]);
                        }
             }
             else {
                 for (int i=0;i<cp.Length;i++)
-                    if (cp[i].type == 0 
-                        || 3 == cp[i].type
+                    if (cp[i].type == CheckerPass.TYPE_SIMPLE 
+                        || CheckerPass.TYPE_ENDED_BACK == cp[i].type
                         ) {
                         al.Add(cp[i]);
                     }
@@ -121,16 +121,16 @@ namespace Checkers2D.gameLib.Helpers {
             System.Collections.ArrayList al=new System.Collections.ArrayList();
             if (bIsForwardHitExist) {
                 for (int i=0;i<cp.Length;i++)
-                    if (1 == cp[i].type 
-                        || 3 == cp[i].type
+                    if (CheckerPass.TYPE_ENDED == cp[i].type 
+                        || CheckerPass.TYPE_ENDED_BACK == cp[i].type
                         ) {
                         al.Add(cp[i]);
                     }
             }
             else {
                 for (int i=0;i<cp.Length;i++)
-                    if (cp[i].type == 0 
-                       || 3 == cp[i].type
+                    if (cp[i].type == CheckerPass.TYPE_SIMPLE 
+                       || CheckerPass.TYPE_ENDED_BACK == cp[i].type
                        ) {
                         al.Add(cp[i]);
                     }
@@ -172,7 +172,7 @@ namespace Checkers2D.gameLib.Helpers {
         private static bool isForwardMovement(Checker checker, int dy) {
             if (checker.bIsQueen)
                 return checker.bIsQueen;
-            if (1==checker.typeAlly) {
+            if (Checker.WHITE==checker.typeAlly) {
                 if (dy<0) {
                    return true;
                 }
@@ -192,10 +192,10 @@ namespace Checkers2D.gameLib.Helpers {
         public static byte gameStatus(CheckersBoard cb,byte typeAlly) {
             int iWinerCheckerNum;
             int iLooserNum=getLastCheckersNum(cb, typeAlly);
-            if (1==typeAlly)
-                iWinerCheckerNum=getLastCheckersNum(cb, 2);
+            if (Checker.WHITE==typeAlly)
+                iWinerCheckerNum=getLastCheckersNum(cb, Checker.BLACK);
             else
-                iWinerCheckerNum=getLastCheckersNum(cb, 1);
+                iWinerCheckerNum=getLastCheckersNum(cb, Checker.WHITE);
             
             // Uses the filtered move list, so a side that can move only by an illegal simple step
             // while a capture is forced is still reported correctly.
@@ -240,7 +240,7 @@ namespace Checkers2D.gameLib.Helpers {
 
             // Every jump starts as type 2 (intermediate) and is only turned into a final type once
             // no continuation is found.
-            CheckerPass cp=new CheckerPass(cb, checker, xPrev, yPrev, xTo, yTo,2);
+            CheckerPass cp=new CheckerPass(cb, checker, xPrev, yPrev, xTo, yTo,CheckerPass.TYPE_THROUGTH);
             int num=alPasses.Count;
 
             int dx=xTo-xPrev;
@@ -273,9 +273,9 @@ namespace Checkers2D.gameLib.Helpers {
             // jump was found. In that case the jump ends the chain.
             if (num == alPasses.Count) {
                 if (bIsForwardMove)
-                    cp.type=1;
+                    cp.type=CheckerPass.TYPE_ENDED;
                 else
-                    cp.type=3;
+                    cp.type=CheckerPass.TYPE_ENDED_BACK;
             }
             alPasses.Add(cp);
             
@@ -288,7 +288,7 @@ namespace Checkers2D.gameLib.Helpers {
             System.Collections.ArrayList alPasses = new System.Collections.ArrayList();
             if (cb==null || checker==null)
                 return alPasses;
-            int dy=(1==checker.typeAlly)?-1:+1;
+            int dy=(Checker.WHITE==checker.typeAlly)?-1:+1;
             alPasses.AddRange(getSimplePass(cb, checker, checker.x - 1, checker.y + dy));
             alPasses.AddRange(getSimplePass(cb, checker, checker.x + 1, checker.y + dy));
             if (checker.bIsQueen) {
@@ -304,7 +304,7 @@ namespace Checkers2D.gameLib.Helpers {
             System.Collections.ArrayList alPasses = new System.Collections.ArrayList();
             if (cellBlocked(cb, x, y))
                 return alPasses;
-            alPasses.Add(new CheckerPass(cb, checker, checker.x , checker.y, x, y,0));
+            alPasses.Add(new CheckerPass(cb, checker, checker.x , checker.y, x, y,CheckerPass.TYPE_SIMPLE));
             return alPasses;
         }
 
@@ -354,7 +354,7 @@ namespace Checkers2D.gameLib.Helpers {
             if (checkersPasses==null)
                 return false;
             for (int i=0;i<checkersPasses.Length;i++)
-                if (1==checkersPasses[i].type) {
+                if (CheckerPass.TYPE_ENDED==checkersPasses[i].type) {
                     return true;
                 }
             return false;
