@@ -34,16 +34,10 @@ namespace Checkers2D
             
             // The bitmap's graphics is disposed after drawing; the buffer itself is kept for the
             // next paint.
-            Graphics g = Graphics.FromImage(backBuffer);
-            try
+            using (Graphics g = Graphics.FromImage(backBuffer))
             {
                 g.Clear(Color.White);
                 game.draw(g);
-            }
-            finally
-            {
-                if (g != null)
-                    ((IDisposable)g).Dispose();
             }
             e.Graphics.DrawImage(backBuffer, 0, 0);
         }

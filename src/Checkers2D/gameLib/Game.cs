@@ -71,9 +71,6 @@ namespace Checkers2D.gameLib
 		/// </summary>
 		public bool continueGame()
 		{
-			int currState;
-			currState = this.currState;
-
 			// Only in single-player mode does the computer move here; computerPass returning true
 			// means the game ended on that move.
 			if(CHECKERS_GAME == currState &&

@@ -188,13 +188,10 @@ namespace Chess2D.gameLib {
             imgMenu.draw(g,0,0);
 
             Int32 i=0;
-            Int32 j=0;
             while (i<itemsName.Length) {
                 if (itemsActivated[i]) {
-                Rectangle r;
-                r=getItemRect(i);
+                Rectangle r=getItemRect(i);
                 drawItem(g,r.X,r.Y,itemsName[i]);
-                j++;
                 }
                 i++;
             }

@@ -77,7 +77,7 @@ namespace Checkers2D.gameLib.Helpers
             if (cellCol < 0 || cellCol >= CELLS_DIMENSION || cellRow < 0 || cellRow >= CELLS_DIMENSION)
                 return new Point(-1, -1);
 
-            return new Point((int)cellCol, (int)cellRow);
+            return new Point(cellCol, cellRow);
         }
 
         public static void draw(Graphics g)

@@ -171,7 +171,7 @@ namespace Checkers2D.gameLib.Helpers {
         /// </summary>
         private static bool isForwardMovement(Checker checker, int dy) {
             if (checker.bIsQueen)
-                return checker.bIsQueen;
+                return true;
             if (Checker.WHITE==checker.typeAlly) {
                 if (dy<0) {
                    return true;
